@@ -7,6 +7,8 @@ using HarmonyLib;
 using Mafi;
 using Mafi.Core;
 using Mafi.Core.Buildings.Farms;
+using Mafi.Core.Buildings.Offices;
+using Mafi.Core.Buildings.OreSorting;
 using Mafi.Core.Entities.Dynamic;
 using Mafi.Core.Entities.Static;
 using Mafi.Core.Factory.Transports;
@@ -370,6 +372,82 @@ namespace AllIndustryBoosts {
                     yield return instruction;
                 }
             }
+        }
+    }
+
+    /// <summary>
+    /// Multiplies both storage buffers of every ore sorting plant proto: the input that waits to be
+    /// sorted and the output that holds each sorted product.
+    /// </summary>
+    internal static class OreSortersBoost {
+        private const string BlockName = "Ore sorters storage";
+        private static readonly FieldInfo InputBufferCapacityField = typeof(OreSortingPlantProto)
+            .GetField(nameof(OreSortingPlantProto.InputBufferCapacity), BindingFlags.Public | BindingFlags.Instance);
+        private static readonly FieldInfo OutputBufferCapacityField = typeof(OreSortingPlantProto)
+            .GetField(nameof(OreSortingPlantProto.OutputBufferCapacity), BindingFlags.Public | BindingFlags.Instance);
+
+        public static void Apply(ProtoRegistrator registrator, ModConfig config, Action<string> logInfo, Action<string> logWarning) {
+            if (!config.EnableOreSortersStorageBoost) {
+                logInfo("All Industry Boosts: Ore sorters storage disabled");
+                return;
+            }
+
+            logInfo($"All Industry Boosts: {BlockName} enabled, multiplier x{config.OreSortersStorageMultiplier}");
+
+            if (InputBufferCapacityField == null || OutputBufferCapacityField == null) {
+                logWarning("All Industry Boosts: one or more OreSortingPlantProto storage fields were not found; ore sorters storage boost skipped.");
+                return;
+            }
+
+            var updated = BoostAllOreSorterStorages(registrator, config.OreSortersStorageMultiplier).ToList();
+            logInfo($"All Industry Boosts: boosted {updated.Count} ore sorter protos by x{config.OreSortersStorageMultiplier}");
+            if (updated.Count > 0) {
+                // As with trains, each entry already contains a comma.
+                logInfo("All Industry Boosts: " + string.Join("; ", updated));
+            }
+        }
+
+        private static IEnumerable<string> BoostAllOreSorterStorages(ProtoRegistrator registrator, int multiplier) {
+            foreach (var sorter in registrator.PrototypesDb.All<OreSortingPlantProto>()) {
+                var oldInputCapacity = sorter.InputBufferCapacity;
+                var oldOutputCapacity = sorter.OutputBufferCapacity;
+                InputBufferCapacityField.SetValue(sorter, oldInputCapacity * multiplier);
+                OutputBufferCapacityField.SetValue(sorter, oldOutputCapacity * multiplier);
+                yield return $"{sorter.Id} => InputBufferCapacity {oldInputCapacity} -> {sorter.InputBufferCapacity}, OutputBufferCapacity {oldOutputCapacity} -> {sorter.OutputBufferCapacity}";
+            }
+        }
+    }
+
+    /// <summary>
+    /// Multiplies the focus that offices generate. It is a static value of the game, not a proto,
+    /// so like the transfer limit in TransportsBoost it outlives a load.
+    /// </summary>
+    internal static class OfficeFocusBoost {
+        private const string BlockName = "Office focus";
+        private static readonly FieldInfo FocusPerOfficeField = typeof(Office)
+            .GetField(nameof(Office.FOCUS_PER_OFFICE), BindingFlags.Public | BindingFlags.Static);
+        /// <summary>
+        /// Read once at type init, before any change, so the value set is always the vanilla value
+        /// times the multiplier and never compounds. Null when the field is absent.
+        /// </summary>
+        private static readonly int? VanillaFocusPerOffice = (int?)FocusPerOfficeField?.GetValue(null);
+
+        public static void Apply(ModConfig config, Action<string> logInfo, Action<string> logWarning) {
+            if (!config.EnableOfficeFocusBoost) {
+                logInfo("All Industry Boosts: Office focus disabled");
+                return;
+            }
+
+            logInfo($"All Industry Boosts: {BlockName} enabled, multiplier x{config.OfficeFocusMultiplier}");
+
+            if (FocusPerOfficeField == null) {
+                logWarning("All Industry Boosts: Office.FOCUS_PER_OFFICE field not found; office focus boost skipped.");
+                return;
+            }
+
+            var oldFocus = FocusPerOfficeField.GetValue(null);
+            FocusPerOfficeField.SetValue(null, VanillaFocusPerOffice * config.OfficeFocusMultiplier);
+            logInfo($"All Industry Boosts: Office.FOCUS_PER_OFFICE {oldFocus} -> {FocusPerOfficeField.GetValue(null)}");
         }
     }
 }
